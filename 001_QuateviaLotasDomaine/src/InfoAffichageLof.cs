@@ -1,0 +1,20 @@
+using System;
+
+namespace Quatevia.Lotas.Domaine
+{
+    /// <summary>
+    /// Pairs an identifier with a date, both set once by the constructor.
+    /// </summary>
+    public class InfoAffichageLof
+    {
+        public string Finess;
+        public DateTime DateTt;
+
+        public InfoAffichageLof(string f, DateTime dt)
+        {
+            Finess = f;
+            DateTt = dt;
+        }
+
+    }
+}

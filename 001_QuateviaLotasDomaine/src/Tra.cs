@@ -1,0 +1,33 @@
+using QUATEVIA.UtilsLoTas;
+
+namespace Quatevia.Lotas.Domaine
+{
+    /// <summary>
+    /// Links a stay sequence number to a stay number and an administration number.
+    /// </summary>
+    public class Tra
+    {
+        public string NumSequenceSejour { get; set; }
+        public string NumSejour { get; set; }
+        public int NumSequenceRhs { get; set; }
+        public string NumAdministration { get; set; }
+
+        public static Tra Parse(string o)
+        {
+            // Only an exact 53-character line is accepted, otherwise the result is null.
+            if (o.Length == 53)
+            {
+                Tra tra = new Tra
+                {
+                    NumSequenceSejour = o.Substring(0, 7),
+                    NumSejour = o.Substring(7, 7).Trim(),
+                    NumSequenceRhs = UtilsLoTas.SafeConvert(o.Substring(14, 3), -1),
+                    NumAdministration = o.Substring(17, 20)
+                };
+                return tra;
+            }
+            return null;
+
+        }
+    }
+}
