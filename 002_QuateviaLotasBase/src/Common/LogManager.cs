@@ -90,6 +90,7 @@ namespace Quatevia.LotasBase.Common
                         debugFile = "log-query.txt";
                     }
                     fa.File = logDir + debugFile;
+                    fa.ActivateOptions();
                 }
 
                 retraitTrace = 0;
