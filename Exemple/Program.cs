@@ -74,7 +74,6 @@ namespace Exemple
                 }
             }
             LogManager.trace("Fin lecture " + args[0]);
-            Console.WriteLine("Trace : " + LogManager.TraceFileName);
             return 0;
         }
     }
