@@ -11,24 +11,11 @@ using Xunit;
 
 namespace Lotas.Tests
 {
-    public class LogManagerTests
+    /// <summary>
+    /// Runs the example as its own process, so LogManager reads the example's config.
+    /// </summary>
+    public class ExempleTests
     {
-        readonly MemoryAppender memoire = new MemoryAppender();
-
-        public LogManagerTests()
-        {
-            LogManager.ResetTrace();
-            BasicConfigurator.Configure(log4net.LogManager.GetRepository(typeof(LogManager).Assembly), memoire);
-        }
-
-        /// <summary>
-        /// The traced lines, without the timestamp that trace writes before the indentation.
-        /// </summary>
-        string[] Traces()
-        {
-            return memoire.GetEvents().Select(e => e.RenderedMessage.Substring(e.RenderedMessage.IndexOf(" : ") + 3)).ToArray();
-        }
-
         [Fact]
         public void Exemple_TraceSaLectureDansLeDossierDeLog()
         {
@@ -39,7 +26,7 @@ namespace Lotas.Tests
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
-                WorkingDirectory = Path.GetDirectoryName(typeof(LogManagerTests).Assembly.Location)
+                WorkingDirectory = Path.GetDirectoryName(typeof(ExempleTests).Assembly.Location)
             };
             // Mono's application data folder.
             demarrage.EnvironmentVariables["XDG_CONFIG_HOME"] = dossier;
@@ -57,6 +44,25 @@ namespace Lotas.Tests
             Assert.EndsWith(" :     Début lecture avc " + fichier, lignes[0]);
             Assert.EndsWith(" :         ligne 2 : aucun enregistrement", lignes[1]);
             Assert.EndsWith(" :     Fin lecture avc", lignes[2]);
+        }
+    }
+
+    public class LogManagerTests
+    {
+        readonly MemoryAppender memoire = new MemoryAppender();
+
+        public LogManagerTests()
+        {
+            LogManager.ResetTrace();
+            BasicConfigurator.Configure(log4net.LogManager.GetRepository(typeof(LogManager).Assembly), memoire);
+        }
+
+        /// <summary>
+        /// The traced lines, without the timestamp that trace writes before the indentation.
+        /// </summary>
+        string[] Traces()
+        {
+            return memoire.GetEvents().Select(e => e.RenderedMessage.Substring(e.RenderedMessage.IndexOf(" : ") + 3)).ToArray();
         }
 
         [Fact]
