@@ -34,8 +34,8 @@ namespace Lotas.Tests
             186, "ABC+123" + "SUP" + "L1" + "P1" + "P2" + "10" + "1" + "03" + "1" + "0005" + "02" + "01" + "E1",
             218, "0002" + "AHQP001" + "01" + "0" + "1" + "X" + "01" + "1");
 
-        // No DAS and blank CSARR and CCAM counts, which read as none.
-        static readonly string LigneRhaSansActe = Ligne(174, 63, "0000269", 76, "2", 96, "750000001", 121, "00000", 150, "000000", 156, "00");
+        // Blank DAS, CSARR and CCAM counts, which read as none.
+        static readonly string LigneRhaSansActe = Ligne(174, 63, "0000269", 76, "2", 96, "750000001", 121, "00000", 150, "000000");
 
         [Fact]
         public void Ano_LitLeSejourEtSaDuree()

@@ -104,9 +104,7 @@ namespace Quatevia.Lotas.Domaine
                 myRHA.JourneesHorsWE = o.Substring(121, 5);
                 myRHA.NbJourneesHorsWE = ReturnNbJourneesPresList(o.Substring(121, 5));
 
-                // Unlike the CSARR and CCAM counts, a blank DAS count is not defaulted to 0, and
-                // Convert.ToInt32 throws FormatException.
-                int das = System.Convert.ToInt32(o.Substring(156, 2));
+                int das = System.Convert.ToInt32(String.IsNullOrWhiteSpace(o.Substring(156, 2)) ? "0" : o.Substring(156, 2));
                 myRHA.ListeDAS = new List<string>();
                 for (int i = 0; i < das; i++)
                 {
@@ -179,7 +177,7 @@ namespace Quatevia.Lotas.Domaine
                 myRHA.JourneesHorsWE = o.Substring(121, 5);
                 myRHA.NbJourneesHorsWE = ReturnNbJourneesPresList(o.Substring(121, 5));
 
-                int das = System.Convert.ToInt32(o.Substring(156, 2));
+                int das = System.Convert.ToInt32(String.IsNullOrWhiteSpace(o.Substring(156, 2)) ? "0" : o.Substring(156, 2));
                 myRHA.ListeDAS = new List<string>();
                 for (int i = 0; i < das; i++)
                 {
