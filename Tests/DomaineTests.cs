@@ -150,7 +150,7 @@ namespace Lotas.Tests
             Assert.Equal("SIGNATURERHS00000001", sta.SignatureRHS);
             Assert.Equal("CONTROLE", sta.SignatureControle);
             Assert.Equal("SIGFGSIGNATURERHS00000001CONTROLEX", sta.SignatureSta);
-            Assert.Equal("0000269", Sta.Parse(Ligne(59, 15, "0000269")).NumSequencielSejour);
+            Assert.Equal("0000269", Sta.Parse(Ligne(58, 15, "0000269")).NumSequencielSejour);
             Assert.Null(Sta.Parse(new string(' ', 57)));
         }
 

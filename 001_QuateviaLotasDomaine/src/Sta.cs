@@ -26,7 +26,7 @@ namespace Quatevia.Lotas.Domaine
                     NumSequencielRhs = o.Substring(22, 3).Trim(),
                     SignatureFG = o.Substring(26, 5),
                     SignatureRHS = o.Substring(31, 20),
-                    SignatureControle = o.Substring(51, 8),
+                    SignatureControle = o.Substring(51, Math.Min(8, o.Length - 51)),
                     SignatureSta = o.Substring(26, o.Length - 26)
                 };
 
