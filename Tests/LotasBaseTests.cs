@@ -80,7 +80,7 @@ namespace Lotas.Tests
         public void LotasException_TraceEtLanceLeMessageAvecSonContexte()
         {
             Exception cause = new InvalidOperationException("cause");
-            Exception ex = Assert.Throws<Exception>(() => new LotasException("lecture impossible", "pile", cause, "Import"));
+            LotasException ex = Assert.Throws<LotasException>(() => new LotasException("lecture impossible", "pile", cause, "Import"));
             Assert.Equal("[Import]:lecture impossible", ex.Message);
             Assert.Same(cause, ex.InnerException);
             Assert.Equal(new[] { "[Import]:lecture impossible (pile)" }, Traces());

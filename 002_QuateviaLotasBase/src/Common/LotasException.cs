@@ -1,7 +1,6 @@
 /*
- * Constructing this writes the context, message and stack text to the trace log, then throws a
- * plain Exception with the context-prefixed message. The new instance itself never reaches the
- * caller.
+ * Constructing this writes the context, message and stack text to the trace log, then throws the
+ * new instance, whose message is prefixed with the context.
  */
 using System;
 using log4net;
@@ -11,11 +10,11 @@ namespace Quatevia.LotasBase.Common
     public class LotasException : Exception
     {
         public LotasException(string message, string starckTrace, Exception innerException, string Context)
-            : base(message, innerException)
+            : base(string.Format("[{0}]:{1}", Context, message), innerException)
         {
            LogManager.trace((string.Format("[{0}]:{1} ({2})", Context, message, starckTrace)));
 
-           throw new Exception(string.Format("[{0}]:{1}", Context, message), innerException);
+           throw this;
         }
     }
 }
