@@ -113,6 +113,13 @@ namespace Lotas.Tests
                 Assert.All(menu.trvMenu.Nodes.Cast<TreeNode>(), n => Assert.NotEqual(1, n.ImageIndex));
                 menu.GererAffichage();
                 Assert.All(menu.trvMenu.Nodes.Cast<TreeNode>(), n => Assert.Equal(1, n.SelectedImageIndex));
+
+                // A nested Menu gets one node, and the control of its parent stays listed.
+                menu.FileName = "<Menus><Menu nom=\"Formats\" control=\"Exemple.ControleFormat\"><Menu nom=\"Identification\" control=\"Exemple.ControleIdentification\"/></Menu></Menus>";
+                menu.RechargerTreeView();
+                menu.GererAffichage();
+                Assert.Equal(new[] { "Identification", "Formats" }, menu.trvMenu.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.All(menu.trvMenu.Nodes.Cast<TreeNode>(), n => Assert.Equal(1, n.ImageIndex));
             }
         }
     }

@@ -80,7 +80,7 @@ namespace Quatevia.LotasBase.Ihm
             // this handler, and so does a Menu element that lacks a nom or control attribute.
             XmlDocument moninfo = new XmlDocument();
             moninfo.LoadXml(this.FileName);
-            ChargeTreeView(moninfo.SelectNodes("descendant::Menu"), null);
+            ChargeTreeView(moninfo.SelectNodes("descendant::Menu[not(ancestor::Menu)]"), null);
             this.trvMenu.ExpandAll();
             GererAffichage();
         }
@@ -162,7 +162,7 @@ namespace Quatevia.LotasBase.Ihm
             trvMenu.Nodes.Clear();
             XmlDocument moninfo = new XmlDocument();
             moninfo.LoadXml(this.FileName);
-            ChargeTreeView(moninfo.SelectNodes("descendant::Menu"), null);
+            ChargeTreeView(moninfo.SelectNodes("descendant::Menu[not(ancestor::Menu)]"), null);
             trvMenu.ExpandAll();
         }
 
@@ -173,8 +173,12 @@ namespace Quatevia.LotasBase.Ihm
         /// <param name="node">Node de l'arborescence de l'application</param>
         private void ChargeTreeView(XmlNodeList xmlNodeList, TreeNode node)
         {
-            // The list is emptied so a rebuild keeps none of the previously created controls.
-            _lstCtrlSpe.Clear();
+            // The first level empties the list so a rebuild keeps none of the previously created
+            // controls; nested levels add to it.
+            if (node == null)
+            {
+                _lstCtrlSpe.Clear();
+            }
             foreach (XmlNode xmlNode in xmlNodeList)
             {
                 node = new TreeNode();
