@@ -78,7 +78,7 @@ namespace Quatevia.LotasBase.Common
                     {
                         // The timestamp includes seconds, so each run gets its own trace file,
                         // while the error and query files are reused across runs.
-                        debugFile = "Lotas_Log_Trace_" + DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss") + ".txt";
+                        debugFile = "Lotas_Log_Trace_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss") + ".txt";
                         TraceFileName = debugFile;
                     }
                     else if (fa.Name == "errorAppender")
@@ -159,7 +159,7 @@ namespace Quatevia.LotasBase.Common
             // Four spaces per level, so level 3 yields 12 spaces between the timestamp and the
             // message.
             padding = padding.PadLeft(retraitTrace * 4);
-            traceLogger.Debug(DateTime.Now.ToString("yyyy/MM/dd à hh:mm:ss : ") + padding + message);
+            traceLogger.Debug(DateTime.Now.ToString("yyyy/MM/dd à HH:mm:ss : ") + padding + message);
 
             // The level is adjusted again after printing, which is why lines between a "Début" and
             // its "Fin" sit one step deeper than both.
@@ -186,7 +186,7 @@ namespace Quatevia.LotasBase.Common
             // untouched. A negative niveau makes PadLeft throw.
             string padding = "";
             padding = padding.PadLeft( niveau * 4);
-            traceLogger.Debug(DateTime.Now.ToString("yyyy/MM/dd à hh:mm:ss : ") + padding + message);
+            traceLogger.Debug(DateTime.Now.ToString("yyyy/MM/dd à HH:mm:ss : ") + padding + message);
         }
 
         /// <summary>
