@@ -18,21 +18,21 @@ namespace Quatevia.Lotas.Domaine
         /// Returns null unless the line is exactly 866 characters. Dates that fail to parse fall
         /// back to the default start or end date.
         /// </summary>
-        public static Ano Parse(string o)
+        public static Ano Parse(string ligne)
         {
-            if (o.Length == 866)
+            if (ligne.Length == 866)
             {
-                var dateEntreeSejour = QUATEVIA.UtilsLoTas.UtilsLoTas.Parse2DateTimeOrDefault(o.Substring(76, 8), QUATEVIA.UtilsLoTas.UtilsLoTas.DATE_DEB_DEFAUT);
-                var dateSortieSejour = QUATEVIA.UtilsLoTas.UtilsLoTas.Parse2DateTimeOrDefault(o.Substring(84, 8), QUATEVIA.UtilsLoTas.UtilsLoTas.DATE_FIN_DEFAUT);
+                var dateEntreeSejour = QUATEVIA.UtilsLoTas.UtilsLoTas.Parse2DateTimeOrDefault(ligne.Substring(76, 8), QUATEVIA.UtilsLoTas.UtilsLoTas.DATE_DEB_DEFAUT);
+                var dateSortieSejour = QUATEVIA.UtilsLoTas.UtilsLoTas.Parse2DateTimeOrDefault(ligne.Substring(84, 8), QUATEVIA.UtilsLoTas.UtilsLoTas.DATE_FIN_DEFAUT);
                 return new Ano()
                 {
-                    NumSequencielSejour= o.Substring(69, 7),
-                    NumAnonyme = o.Substring(30, 17),
+                    NumSequencielSejour= ligne.Substring(69, 7),
+                    NumAnonyme = ligne.Substring(30, 17),
                     DateEntreeSejour= dateEntreeSejour,
-                    DateEntreeSejourAnnee = QUATEVIA.UtilsLoTas.UtilsLoTas.SafeConvert(o.Substring(63, 4), 2999),
+                    DateEntreeSejourAnnee = QUATEVIA.UtilsLoTas.UtilsLoTas.SafeConvert(ligne.Substring(63, 4), 2999),
                     DateSortieSejour = dateSortieSejour,
                     DelaiSejour = (dateEntreeSejour == QUATEVIA.UtilsLoTas.UtilsLoTas.DATE_DEB_DEFAUT || dateSortieSejour == QUATEVIA.UtilsLoTas.UtilsLoTas.DATE_FIN_DEFAUT || dateEntreeSejour > dateSortieSejour) ? -1 : (dateSortieSejour - dateEntreeSejour).Days + 1,
-                    CodeRetour = o.Substring(21, 9)
+                    CodeRetour = ligne.Substring(21, 9)
                 };
             }
             return null;
@@ -41,22 +41,22 @@ namespace Quatevia.Lotas.Domaine
         /// <summary>
         /// Same layout as Parse except that the entry year is read at offset 17 rather than 63.
         /// </summary>
-        public static Ano Parse2018(string o)
+        public static Ano Parse2018(string ligne)
         {
-            if (o.Length == 866)
+            if (ligne.Length == 866)
             {
                 
-                var dateEntreeSejour = QUATEVIA.UtilsLoTas.UtilsLoTas.Parse2DateTimeOrDefault(o.Substring(76, 8), QUATEVIA.UtilsLoTas.UtilsLoTas.DATE_DEB_DEFAUT);
-                var dateSortieSejour = QUATEVIA.UtilsLoTas.UtilsLoTas.Parse2DateTimeOrDefault(o.Substring(84, 8), QUATEVIA.UtilsLoTas.UtilsLoTas.DATE_FIN_DEFAUT);
+                var dateEntreeSejour = QUATEVIA.UtilsLoTas.UtilsLoTas.Parse2DateTimeOrDefault(ligne.Substring(76, 8), QUATEVIA.UtilsLoTas.UtilsLoTas.DATE_DEB_DEFAUT);
+                var dateSortieSejour = QUATEVIA.UtilsLoTas.UtilsLoTas.Parse2DateTimeOrDefault(ligne.Substring(84, 8), QUATEVIA.UtilsLoTas.UtilsLoTas.DATE_FIN_DEFAUT);
                 return new Ano()
                 {
-                    NumSequencielSejour = o.Substring(69, 7),
-                    NumAnonyme = o.Substring(30, 17),
+                    NumSequencielSejour = ligne.Substring(69, 7),
+                    NumAnonyme = ligne.Substring(30, 17),
                     DateEntreeSejour = dateEntreeSejour,
-                    DateEntreeSejourAnnee = QUATEVIA.UtilsLoTas.UtilsLoTas.SafeConvert(o.Substring(17, 4), 2999),
+                    DateEntreeSejourAnnee = QUATEVIA.UtilsLoTas.UtilsLoTas.SafeConvert(ligne.Substring(17, 4), 2999),
                     DateSortieSejour = dateSortieSejour,
                     DelaiSejour = (dateEntreeSejour == QUATEVIA.UtilsLoTas.UtilsLoTas.DATE_DEB_DEFAUT || dateSortieSejour == QUATEVIA.UtilsLoTas.UtilsLoTas.DATE_FIN_DEFAUT || dateEntreeSejour > dateSortieSejour) ? -1 : (dateSortieSejour - dateEntreeSejour).Days + 1,
-                    CodeRetour = o.Substring(21, 9)
+                    CodeRetour = ligne.Substring(21, 9)
                 };
             }
             return null;

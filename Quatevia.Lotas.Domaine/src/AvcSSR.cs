@@ -14,9 +14,9 @@ namespace Quatevia.Lotas.Domaine
         /// Returns null when the line splits into fewer than three fields. Fields past the third
         /// are ignored.
         /// </summary>
-        public static AvcSSR ParseLigneAvcSSR(string o)
+        public static AvcSSR ParseLigneAvcSSR(string ligne)
         {
-            var res = o.Split('|');
+            var res = ligne.Split('|');
             if (res.Length > 2)
             {
                 return new AvcSSR()

@@ -69,66 +69,66 @@ namespace Quatevia.Lotas.Domaine
 
         public string FinessGeo { get; set; }
 
-        public static Rha Parse(string o)
+        public static Rha Parse(string ligne)
         {
             // Only 174 characters are required, so a line that declares more blocks than it holds
             // throws ArgumentOutOfRangeException in Substring.
-            if (o.Length >= positionDernierChampFixe)
+            if (ligne.Length >= positionDernierChampFixe)
             {
                 Rha myRHA = new Rha();
-                myRHA.NumSequencielSejour = o.Substring(63, 7);
-                myRHA.NumSequenceRhs = UtilsLoTas.SafeConvert(o.Substring(70, 3), -1);
-                myRHA.Anterior = UtilsLoTas.SafeConvert(o.Substring(82, 4), -1);
-                myRHA.Gmd = o.Substring(29, 6);
-                myRHA.CodeRetour = o.Substring(35, 4);
-                myRHA.Age = UtilsLoTas.SafeConvert(o.Substring(73, 3), -1);
+                myRHA.NumSequencielSejour = ligne.Substring(63, 7);
+                myRHA.NumSequenceRhs = UtilsLoTas.SafeConvert(ligne.Substring(70, 3), -1);
+                myRHA.Anterior = UtilsLoTas.SafeConvert(ligne.Substring(82, 4), -1);
+                myRHA.Gmd = ligne.Substring(29, 6);
+                myRHA.CodeRetour = ligne.Substring(35, 4);
+                myRHA.Age = UtilsLoTas.SafeConvert(ligne.Substring(73, 3), -1);
                 // Any value other than "1", blank included, is read as "f".
-                myRHA.Sexe = (o.Substring(76, 1) == "1") ? "m" : "f";
-                myRHA.ModeSortie = o.Substring(107, 1);
-                myRHA.SemaineDebut = o.Substring(109, 1) == "1";
-                myRHA.SemaineFin = o.Substring(110, 1) == "1";
-                myRHA.FinalitePprincipale = o.Substring(132, 6);
-                myRHA.ManifestationMorbide = o.Substring(138, 6);
-                myRHA.AffectionEtiologique = o.Substring(144, 6);
+                myRHA.Sexe = (ligne.Substring(76, 1) == "1") ? "m" : "f";
+                myRHA.ModeSortie = ligne.Substring(107, 1);
+                myRHA.SemaineDebut = ligne.Substring(109, 1) == "1";
+                myRHA.SemaineFin = ligne.Substring(110, 1) == "1";
+                myRHA.FinalitePprincipale = ligne.Substring(132, 6);
+                myRHA.ManifestationMorbide = ligne.Substring(138, 6);
+                myRHA.AffectionEtiologique = ligne.Substring(144, 6);
                 //Dependance :
-                myRHA.DepHabillage = UtilsLoTas.SafeConvert(o.Substring(150, 1), 0);
-                myRHA.DepDeplacement = UtilsLoTas.SafeConvert(o.Substring(151, 1), 0);
-                myRHA.DepAlimentation = UtilsLoTas.SafeConvert(o.Substring(152, 1), 0);
-                myRHA.DepContinence = UtilsLoTas.SafeConvert(o.Substring(153, 1), 0);
-                myRHA.DepComportement = UtilsLoTas.SafeConvert(o.Substring(154, 1), 0);
-                myRHA.DepRelation = UtilsLoTas.SafeConvert(o.Substring(155, 1), 0);
-                myRHA.TypeHospitalisation = UtilsLoTas.SafeConvert(o.Substring(92, 1), 0);
+                myRHA.DepHabillage = UtilsLoTas.SafeConvert(ligne.Substring(150, 1), 0);
+                myRHA.DepDeplacement = UtilsLoTas.SafeConvert(ligne.Substring(151, 1), 0);
+                myRHA.DepAlimentation = UtilsLoTas.SafeConvert(ligne.Substring(152, 1), 0);
+                myRHA.DepContinence = UtilsLoTas.SafeConvert(ligne.Substring(153, 1), 0);
+                myRHA.DepComportement = UtilsLoTas.SafeConvert(ligne.Substring(154, 1), 0);
+                myRHA.DepRelation = UtilsLoTas.SafeConvert(ligne.Substring(155, 1), 0);
+                myRHA.TypeHospitalisation = UtilsLoTas.SafeConvert(ligne.Substring(92, 1), 0);
                 // Sum of six single-digit items. A non-digit counts as 0, so the range is 0 to 54.
                 myRHA.ScoreDependance = myRHA.DepHabillage + myRHA.DepDeplacement + myRHA.DepAlimentation + myRHA.DepContinence + myRHA.DepComportement + myRHA.DepRelation;
 
-                myRHA.JourneesHorsWE = o.Substring(121, 5);
-                myRHA.NbJourneesHorsWE = ReturnNbJourneesPresList(o.Substring(121, 5));
+                myRHA.JourneesHorsWE = ligne.Substring(121, 5);
+                myRHA.NbJourneesHorsWE = ReturnNbJourneesPresList(ligne.Substring(121, 5));
 
-                int das = System.Convert.ToInt32(String.IsNullOrWhiteSpace(o.Substring(156, 2)) ? "0" : o.Substring(156, 2));
+                int das = System.Convert.ToInt32(String.IsNullOrWhiteSpace(ligne.Substring(156, 2)) ? "0" : ligne.Substring(156, 2));
                 myRHA.ListeDAS = new List<string>();
                 for (int i = 0; i < das; i++)
                 {
                     // DAS block: 6 characters each from offset 174. With two DAS they fill 174 to
                     // 185.
-                    myRHA.ListeDAS.Add(o.Substring(positionDernierChampFixe + i * 6, 6));
+                    myRHA.ListeDAS.Add(ligne.Substring(positionDernierChampFixe + i * 6, 6));
                 }
 
-                int csarr = System.Convert.ToInt32(String.IsNullOrWhiteSpace(o.Substring(158, 3)) ? "0" : o.Substring(158, 3));
+                int csarr = System.Convert.ToInt32(String.IsNullOrWhiteSpace(ligne.Substring(158, 3)) ? "0" : ligne.Substring(158, 3));
                 myRHA.ListeActesCSARR = new List<ActeCSARR>();
                 for (int i = 0; i < csarr; i++)
                 {
                     // CSARR blocks follow the DAS. With das=2, the first starts at 174+12=186 and
                     // each takes 32 characters.
-                    myRHA.ListeActesCSARR.Add(CreateActeCSARR(o.Substring(positionDernierChampFixe + das * 6 + (i * 32), 32)));
+                    myRHA.ListeActesCSARR.Add(CreateActeCSARR(ligne.Substring(positionDernierChampFixe + das * 6 + (i * 32), 32)));
                 }
 
-                int ccam = System.Convert.ToInt32(String.IsNullOrWhiteSpace(o.Substring(161, 2)) ? "0" : o.Substring(161, 2));
+                int ccam = System.Convert.ToInt32(String.IsNullOrWhiteSpace(ligne.Substring(161, 2)) ? "0" : ligne.Substring(161, 2));
                 myRHA.ListeActesCCAM = new List<ActeCCAM>();
                 for (int i = 0; i < ccam; i++)
                 {
                     // CCAM blocks follow the CSARR. With das=2 and csarr=1 the first starts at
                     // 186+32=218, 19 characters each.
-                    myRHA.ListeActesCCAM.Add(CreateActeCCAM(o.Substring(positionDernierChampFixe + das * 6 + csarr * 32 + (i * 19), 19)));
+                    myRHA.ListeActesCCAM.Add(CreateActeCCAM(ligne.Substring(positionDernierChampFixe + das * 6 + csarr * 32 + (i * 19), 19)));
                 }
 
                 return myRHA;
@@ -140,62 +140,62 @@ namespace Quatevia.Lotas.Domaine
         /// Returns null when the 9 characters at offset 96 differ from sFinessGeo. Otherwise it
         /// parses like Parse(string).
         /// </summary>
-        public static Rha Parse(string sFinessGeo, string o)
+        public static Rha Parse(string sFinessGeo, string ligne)
         {
             // The guard is 172 while the fixed part is read up to 174. A 172 or 173 character line
             // passes and throws on the count substrings.
-            if (o.Length >= 172)
+            if (ligne.Length >= 172)
             {
                 Rha myRHA = new Rha();
-                if (o.Substring(96, 9) != sFinessGeo)
+                if (ligne.Substring(96, 9) != sFinessGeo)
                 {
                     return null;
                 }
-                myRHA.NumSequencielSejour = o.Substring(63, 7);
-                myRHA.NumSequenceRhs = UtilsLoTas.SafeConvert(o.Substring(70, 3), -1);
-                myRHA.Anterior = UtilsLoTas.SafeConvert(o.Substring(82, 4), -1);
-                myRHA.Gmd = o.Substring(29, 6);
-                myRHA.CodeRetour = o.Substring(35, 4);
-                myRHA.Age = UtilsLoTas.SafeConvert(o.Substring(73, 3), -1);
-                myRHA.Sexe = (o.Substring(76, 1) == "1") ? "m" : "f";
-                myRHA.ModeSortie = o.Substring(107, 1);
-                myRHA.SemaineDebut = o.Substring(109, 1) == "1";
-                myRHA.SemaineFin = o.Substring(110, 1) == "1";
-                myRHA.FinalitePprincipale = o.Substring(132, 6);
-                myRHA.ManifestationMorbide = o.Substring(138, 6);
-                myRHA.AffectionEtiologique = o.Substring(144, 6);
+                myRHA.NumSequencielSejour = ligne.Substring(63, 7);
+                myRHA.NumSequenceRhs = UtilsLoTas.SafeConvert(ligne.Substring(70, 3), -1);
+                myRHA.Anterior = UtilsLoTas.SafeConvert(ligne.Substring(82, 4), -1);
+                myRHA.Gmd = ligne.Substring(29, 6);
+                myRHA.CodeRetour = ligne.Substring(35, 4);
+                myRHA.Age = UtilsLoTas.SafeConvert(ligne.Substring(73, 3), -1);
+                myRHA.Sexe = (ligne.Substring(76, 1) == "1") ? "m" : "f";
+                myRHA.ModeSortie = ligne.Substring(107, 1);
+                myRHA.SemaineDebut = ligne.Substring(109, 1) == "1";
+                myRHA.SemaineFin = ligne.Substring(110, 1) == "1";
+                myRHA.FinalitePprincipale = ligne.Substring(132, 6);
+                myRHA.ManifestationMorbide = ligne.Substring(138, 6);
+                myRHA.AffectionEtiologique = ligne.Substring(144, 6);
                 //Dependance :
-                myRHA.DepHabillage = UtilsLoTas.SafeConvert(o.Substring(150, 1), 0);
-                myRHA.DepDeplacement = UtilsLoTas.SafeConvert(o.Substring(151, 1), 0);
-                myRHA.DepAlimentation = UtilsLoTas.SafeConvert(o.Substring(152, 1), 0);
-                myRHA.DepContinence = UtilsLoTas.SafeConvert(o.Substring(153, 1), 0);
-                myRHA.DepComportement = UtilsLoTas.SafeConvert(o.Substring(154, 1), 0);
-                myRHA.DepRelation = UtilsLoTas.SafeConvert(o.Substring(155, 1), 0);
-                myRHA.TypeHospitalisation = UtilsLoTas.SafeConvert(o.Substring(92, 1), 0);
+                myRHA.DepHabillage = UtilsLoTas.SafeConvert(ligne.Substring(150, 1), 0);
+                myRHA.DepDeplacement = UtilsLoTas.SafeConvert(ligne.Substring(151, 1), 0);
+                myRHA.DepAlimentation = UtilsLoTas.SafeConvert(ligne.Substring(152, 1), 0);
+                myRHA.DepContinence = UtilsLoTas.SafeConvert(ligne.Substring(153, 1), 0);
+                myRHA.DepComportement = UtilsLoTas.SafeConvert(ligne.Substring(154, 1), 0);
+                myRHA.DepRelation = UtilsLoTas.SafeConvert(ligne.Substring(155, 1), 0);
+                myRHA.TypeHospitalisation = UtilsLoTas.SafeConvert(ligne.Substring(92, 1), 0);
                 myRHA.ScoreDependance = myRHA.DepHabillage + myRHA.DepDeplacement + myRHA.DepAlimentation + myRHA.DepContinence + myRHA.DepComportement + myRHA.DepRelation;
 
-                myRHA.JourneesHorsWE = o.Substring(121, 5);
-                myRHA.NbJourneesHorsWE = ReturnNbJourneesPresList(o.Substring(121, 5));
+                myRHA.JourneesHorsWE = ligne.Substring(121, 5);
+                myRHA.NbJourneesHorsWE = ReturnNbJourneesPresList(ligne.Substring(121, 5));
 
-                int das = System.Convert.ToInt32(String.IsNullOrWhiteSpace(o.Substring(156, 2)) ? "0" : o.Substring(156, 2));
+                int das = System.Convert.ToInt32(String.IsNullOrWhiteSpace(ligne.Substring(156, 2)) ? "0" : ligne.Substring(156, 2));
                 myRHA.ListeDAS = new List<string>();
                 for (int i = 0; i < das; i++)
                 {
-                    myRHA.ListeDAS.Add(o.Substring(positionDernierChampFixe + i * 6, 6));
+                    myRHA.ListeDAS.Add(ligne.Substring(positionDernierChampFixe + i * 6, 6));
                 }
 
-                int csarr = System.Convert.ToInt32(String.IsNullOrWhiteSpace(o.Substring(158, 3)) ? "0" : o.Substring(158, 3));
+                int csarr = System.Convert.ToInt32(String.IsNullOrWhiteSpace(ligne.Substring(158, 3)) ? "0" : ligne.Substring(158, 3));
                 myRHA.ListeActesCSARR = new List<ActeCSARR>();
                 for (int i = 0; i < csarr; i++)
                 {
-                    myRHA.ListeActesCSARR.Add(CreateActeCSARR(o.Substring(positionDernierChampFixe + das * 6 + (i * 32), 32)));
+                    myRHA.ListeActesCSARR.Add(CreateActeCSARR(ligne.Substring(positionDernierChampFixe + das * 6 + (i * 32), 32)));
                 }
 
-                int ccam = System.Convert.ToInt32(String.IsNullOrWhiteSpace(o.Substring(161, 2)) ? "0" : o.Substring(161, 2));
+                int ccam = System.Convert.ToInt32(String.IsNullOrWhiteSpace(ligne.Substring(161, 2)) ? "0" : ligne.Substring(161, 2));
                 myRHA.ListeActesCCAM = new List<ActeCCAM>();
                 for (int i = 0; i < ccam; i++)
                 {
-                    myRHA.ListeActesCCAM.Add(CreateActeCCAM(o.Substring(positionDernierChampFixe + das * 6 + csarr * 32 + (i * 19), 19)));
+                    myRHA.ListeActesCCAM.Add(CreateActeCCAM(ligne.Substring(positionDernierChampFixe + das * 6 + csarr * 32 + (i * 19), 19)));
                 }
 
                 return myRHA;
@@ -207,13 +207,13 @@ namespace Quatevia.Lotas.Domaine
         /// <summary>
         /// Reads only the geographic identifier and the stay sequence number.
         /// </summary>
-        public static Rha ParseFinessGeo(string o)
+        public static Rha ParseFinessGeo(string ligne)
         {
-            if (o.Length >= 172)
+            if (ligne.Length >= 172)
             {
                 Rha myRHA = new Rha();
-                myRHA.FinessGeo = o.Substring(96, 9);
-                myRHA.NumSequencielSejour = o.Substring(63, 7);
+                myRHA.FinessGeo = ligne.Substring(96, 9);
+                myRHA.NumSequencielSejour = ligne.Substring(63, 7);
 
                 return myRHA;
             }

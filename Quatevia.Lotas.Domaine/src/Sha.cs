@@ -23,20 +23,20 @@ namespace Quatevia.Lotas.Domaine
 
         public int DureeSejour { get; set; }
 
-        public static Sha Parse(string o)
+        public static Sha Parse(string ligne)
         {
-            if (o.Length >= 45)
+            if (ligne.Length >= 45)
             {
                 return new Sha
                 {
-                    NumSequencielSejour = o.Substring(15, 7),
-                    TypeSuite = o.Substring(22, 1),
-                    DureeSejour = UtilsLoTas.ConvertInteger(o.Substring(23, 4), 0),
-                    TypeHospitalisation = o.Substring(35, 1),
-                    ModeEntree = o.Substring(31, 1),
-                    Provenance = o.Substring(32, 1),
-                    ModeSortie = o.Substring(33, 1),
-                    Destination = o.Substring(34, 1)
+                    NumSequencielSejour = ligne.Substring(15, 7),
+                    TypeSuite = ligne.Substring(22, 1),
+                    DureeSejour = UtilsLoTas.ConvertInteger(ligne.Substring(23, 4), 0),
+                    TypeHospitalisation = ligne.Substring(35, 1),
+                    ModeEntree = ligne.Substring(31, 1),
+                    Provenance = ligne.Substring(32, 1),
+                    ModeSortie = ligne.Substring(33, 1),
+                    Destination = ligne.Substring(34, 1)
                 };
             }
             return null;

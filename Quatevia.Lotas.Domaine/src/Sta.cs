@@ -15,19 +15,19 @@ namespace Quatevia.Lotas.Domaine
         public string SignatureControle { get; set; }
         public string SignatureSta { get; set; }
 
-        public static Sta Parse(string o)
+        public static Sta Parse(string ligne)
         {
-            if (o.Length >= 58)
+            if (ligne.Length >= 58)
             {
                 Sta sta = new Sta
                 {
-                    Finess = o.Substring(0, 9),
-                    NumSequencielSejour = o.Substring(15, 7),
-                    NumSequencielRhs = o.Substring(22, 3).Trim(),
-                    SignatureFG = o.Substring(26, 5),
-                    SignatureRHS = o.Substring(31, 20),
-                    SignatureControle = o.Substring(51, Math.Min(8, o.Length - 51)),
-                    SignatureSta = o.Substring(26, o.Length - 26)
+                    Finess = ligne.Substring(0, 9),
+                    NumSequencielSejour = ligne.Substring(15, 7),
+                    NumSequencielRhs = ligne.Substring(22, 3).Trim(),
+                    SignatureFG = ligne.Substring(26, 5),
+                    SignatureRHS = ligne.Substring(31, 20),
+                    SignatureControle = ligne.Substring(51, Math.Min(8, ligne.Length - 51)),
+                    SignatureSta = ligne.Substring(26, ligne.Length - 26)
                 };
 
                 return sta;

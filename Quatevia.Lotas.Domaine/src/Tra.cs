@@ -12,17 +12,17 @@ namespace Quatevia.Lotas.Domaine
         public int NumSequenceRhs { get; set; }
         public string NumAdministration { get; set; }
 
-        public static Tra Parse(string o)
+        public static Tra Parse(string ligne)
         {
             // Only an exact 53-character line is accepted, otherwise the result is null.
-            if (o.Length == 53)
+            if (ligne.Length == 53)
             {
                 Tra tra = new Tra
                 {
-                    NumSequenceSejour = o.Substring(0, 7),
-                    NumSejour = o.Substring(7, 7).Trim(),
-                    NumSequenceRhs = UtilsLoTas.SafeConvert(o.Substring(14, 3), -1),
-                    NumAdministration = o.Substring(17, 20)
+                    NumSequenceSejour = ligne.Substring(0, 7),
+                    NumSejour = ligne.Substring(7, 7).Trim(),
+                    NumSequenceRhs = UtilsLoTas.SafeConvert(ligne.Substring(14, 3), -1),
+                    NumAdministration = ligne.Substring(17, 20)
                 };
                 return tra;
             }
