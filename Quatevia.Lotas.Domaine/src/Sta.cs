@@ -19,7 +19,7 @@ namespace Quatevia.Lotas.Domaine
         {
             if (ligne.Length >= 58)
             {
-                Sta sta = new Sta
+                return new Sta
                 {
                     Finess = ligne.Substring(0, 9),
                     NumSequencielSejour = ligne.Substring(15, 7),
@@ -29,8 +29,6 @@ namespace Quatevia.Lotas.Domaine
                     SignatureControle = ligne.Substring(51, Math.Min(8, ligne.Length - 51)),
                     SignatureSta = ligne.Substring(26, ligne.Length - 26)
                 };
-
-                return sta;
             }
             return null;
         }

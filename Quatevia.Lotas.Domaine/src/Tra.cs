@@ -17,14 +17,13 @@ namespace Quatevia.Lotas.Domaine
             // Only an exact 53-character line is accepted, otherwise the result is null.
             if (ligne.Length == 53)
             {
-                Tra tra = new Tra
+                return new Tra
                 {
                     NumSequenceSejour = ligne.Substring(0, 7),
                     NumSejour = ligne.Substring(7, 7).Trim(),
                     NumSequenceRhs = UtilsLoTas.SafeConvert(ligne.Substring(14, 3), -1),
                     NumAdministration = ligne.Substring(17, 20)
                 };
-                return tra;
             }
             return null;
 
