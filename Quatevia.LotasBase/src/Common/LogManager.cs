@@ -102,7 +102,6 @@ namespace Quatevia.LotasBase.Common
             {
                 // Any setup failure is swallowed. The loggers were fetched before the try, so
                 // later logging calls still have objects to use.
-                Exception e = new Exception();
             }
         }
 

@@ -9,10 +9,10 @@ namespace Quatevia.LotasBase.Common
 {
     public class LotasException : Exception
     {
-        public LotasException(string message, string starckTrace, Exception innerException, string Context)
+        public LotasException(string message, string stackTrace, Exception innerException, string Context)
             : base(string.Format("[{0}]:{1}", Context, message), innerException)
         {
-           LogManager.trace((string.Format("[{0}]:{1} ({2})", Context, message, starckTrace)));
+           LogManager.trace(string.Format("[{0}]:{1} ({2})", Context, message, stackTrace));
 
            throw this;
         }
