@@ -142,8 +142,8 @@ namespace Quatevia.Lotas.Domaine
         /// </summary>
         public static Rha Parse(string sFinessGeo, string ligne)
         {
-            // The guard is 172 while the fixed part is read up to 174. A 172 or 173 character line
-            // passes and throws on the count substrings.
+            // The guard is 172 while the blocks start at 174. A 172 or 173 character line passes
+            // and throws on the first block it declares.
             if (ligne.Length >= 172)
             {
                 Rha myRHA = new Rha();
