@@ -10,9 +10,9 @@ namespace Quatevia.Lotas.Domaine
         public string Finess;
         public DateTime DateTt;
 
-        public InfoAffichageLof(string f, DateTime dt)
+        public InfoAffichageLof(string finess, DateTime dt)
         {
-            Finess = f;
+            Finess = finess;
             DateTt = dt;
         }
 
